@@ -95,6 +95,7 @@ namespace UnityEngine
         // max excluded
         public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
 
-        public static float Range(float min, float max) => min + random.NextSingle() * (max - min);
+        // max included
+        public static float Range(float min, float max) => min + random.Next(int.MaxValue) / (float)(int.MaxValue - 1) * (max - min);
     }
 }
