@@ -120,10 +120,10 @@ namespace UnityEngine
             if (press)
                 foreach (var e in objects.ToArray().SelectMany(o => o.components.OfType<GUIElement>()))
                     if (Live(e) && e.HitTest(at)) Send(e.gameObject, "OnMouseDown");
-            foreach (var b in Behaviours()) if (b.started && Live(b)) Call(b, "Update");
+            CallStarted("Update");
             foreach (var r in routines.ToArray()) Resume(r);
             Contacts();
-            foreach (var b in Behaviours()) if (b.started && Live(b)) Call(b, "LateUpdate");
+            CallStarted("LateUpdate");
             foreach (var d in destroys.Where(d => d.at <= Time.now + 1e-6).ToArray())
             {
                 destroys.Remove(d);
@@ -136,6 +136,11 @@ namespace UnityEngine
                 PlayerPrefs.Save();
                 quit = true;
             }
+        }
+
+        static void CallStarted(string name)
+        {
+            foreach (var b in Behaviours()) if (b.started && Live(b)) Call(b, name);
         }
 
         static MonoBehaviour[] Behaviours() => objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
