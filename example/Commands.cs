@@ -42,8 +42,10 @@ public static class Commands
                 Console.WriteLine($"  {o.name}: {(element is GUIText text ? text.text : ((GUITexture)element).texture?.name)}");
         var car = Engine.Objects.Select(o => o.GetComponent<player>()).FirstOrDefault(p => p != null);
         if (car != null)
-            Console.WriteLine($"car at {car.transform.position} speed {car.speed} score {GameControl.score}; road pieces: {Engine.Objects.Count(o => o.GetComponent<DestroyObject>() != null)}");
+            Console.WriteLine($"car at {car.transform.position} speed {car.speed} score {GameControl.score}; road pieces: {RoadPieces()}");
     }
+
+    public static int RoadPieces() => Engine.Objects.Count(o => o.GetComponent<DestroyObject>() != null);
 
     static void Show(GameObject o)
     {

@@ -56,7 +56,7 @@ static class Game
     public static T Get<T>() where T : Component => Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);
     public static bool Shows(string name) => Find(name) is { activeInHierarchy: true } o && o.GetComponent<GUIElement>().enabled;
     public static string Text(string name) => Find(name).GetComponent<GUIText>().text;
-    public static int Pieces() => Engine.Objects.Count(o => o.GetComponent<DestroyObject>() != null);
+    public static int Pieces() => Commands.RoadPieces();
 
     // A road prefab (ROAD1[index]) placed ahead of the car in its lane.
     public static void Ahead(int index, float metres)
