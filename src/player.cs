@@ -405,19 +405,19 @@ public class player : MonoBehaviour
 	
 	public virtual void OnCollisionEnter(Collision collision) 
 	{				
-        gamePlayActive = false;
 		ContactPoint contact = collision.contacts[0];
 	    Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
 	    Vector3 pos = contact.point;     
 		if (collision.gameObject.tag != "Road")
 			Instantiate(explosionPrefab, pos, rot);
-		mainCamera.GetComponent<AudioSource>().audio.Stop();
 		
 		if (GameControl.GamePause == true)
 			return;
 
 		if (collision.gameObject.name == "OBSTACLE")
 		{   
+			gamePlayActive = false;
+			mainCamera.GetComponent<AudioSource>().audio.Stop();
 			
 			if (Settings.sfx == 1)
 			{

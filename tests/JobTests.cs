@@ -150,7 +150,10 @@ public class JobTests
 
         var left = Game.Find("gui_left").transform;
         var scale = left.localScale.x;
-        Game.Do("click 200 100");
+        var road = new GameObject("road") { tag = "Road" }; // the car touching the road leaves taps and music on
+        road.AddComponent<Collider>().transform.position = car.position;
+        Game.Do("wait 0.1", "click 200 100");
+        Assert.DoesNotContain("Stop music", Game.Log);
         Assert.True(left.localScale.x > scale);
         Game.Do("wait 0.2", "click 600 450");
         Assert.Equal(scale, left.localScale.x);
