@@ -11,13 +11,13 @@ public class speed_mark : MonoBehaviour
  {
  }
  
- public virtual void  onTriggerEnter ( Collider  other  ){
+ public virtual void  OnTriggerEnter ( Collider  other  ){
   if (other.tag=="PLAYER")
    Debug.Log("triggered with the speed mark");
  }
  
- public virtual void  onCollisionEnter ( Collider  col  ){
-  if (col.tag=="PLAYER")
+ public virtual void  OnCollisionEnter ( Collision  col  ){
+  if (col.gameObject.tag=="PLAYER")
    Debug.Log("collided with the triggered object");
  }
  

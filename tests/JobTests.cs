@@ -320,15 +320,14 @@ public class JobTests
     [Fact]
     public void SpeedMarkHandlersLogOnlyForAColliderTaggedPlayer()
     {
-        Game.Start("screen_gamescene");
+        Game.Drive("0.1");
         var mark = new GameObject("mark").AddComponent<speed_mark>();
-        var other = new GameObject("other").AddComponent<Collider>();
-        mark.onTriggerEnter(other);
-        mark.onCollisionEnter(other);
-        Assert.Equal("", Game.Log);
-        other.tag = "PLAYER";
-        mark.onTriggerEnter(other);
-        mark.onCollisionEnter(other);
-        Assert.Equal("triggered with the speed mark\ncollided with the triggered object\n", Game.Log);
+        var box = mark.gameObject.AddComponent<Collider>(); // a solid, untagged box where the car is
+        mark.OnTriggerEnter(box);
+        Assert.DoesNotContain("speed mark", Game.Log);
+        Game.Ahead(6, 0.8f);
+        Game.Do("wait 0.3");
+        Assert.Contains("triggered with the speed mark\n", Game.Log);
+        Assert.Contains("collided with the triggered object\n", Game.Log);
     }
 }
