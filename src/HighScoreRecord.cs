@@ -8,9 +8,14 @@ public class HighScoreRecord : MonoBehaviour {
 		RecordTexture.active = false;
 	}
 
-	// Update is called once per frame
+	bool fadeStarted;
+
+	// Update is called once per frame; Fade starts once
 	public virtual void Update()
     {
+        if (fadeStarted)
+            return;
+        fadeStarted = true;
         StartCoroutine (Fade());
 	}
 
@@ -19,7 +24,7 @@ public class HighScoreRecord : MonoBehaviour {
 	RecordTexture.active = true;	
 		yield return new WaitForSeconds(2f);
 		Color recordColor = RecordTexture.guiTexture.color;
-		recordColor.a = RecordTexture.guiTexture.color.a - (0.5f / (Time.deltaTime));
+		recordColor.a = RecordTexture.guiTexture.color.a - (0.5f * (Time.deltaTime));
 		RecordTexture.guiTexture.color = recordColor;
 	}
 
