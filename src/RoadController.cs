@@ -17,13 +17,13 @@ public class RoadController : MonoBehaviour {
 	public Transform r4;
 	public Transform ring1;
 	public Transform collider_1;
-	public int zvalue = (int)2;
+	public int zvalue = 2;
 	public int easyLanes = 20;
 	public int medLanes = 20;
 	public int diffLanes = 20;
 	private int prevR4Place = -1;
 	private bool isLevelCalled = false;
-	private int levelname = 1;
+	private int difficulty = 1;
 	private bool placespeedMark = false;
 	private int speedindex = -1;
 	public UnityScript.Lang.Array ROAD = new UnityScript.Lang.Array();
@@ -54,29 +54,29 @@ public class RoadController : MonoBehaviour {
 	public IEnumerator  reset_Road (){
 		prevR4Place = -1;
 		isLevelCalled = false;
-		levelname = 1;
+		difficulty = 1;
 		previousZ = 2F - 0.01F;
 		prevRingZ = 2F - 0.01F;
-		zvalue = (int)2;
+		zvalue = 2;
 		shallPlace = false;
 		isGameEmptyObjectTransformed = false;
-		yield return (new WaitForSeconds(0.1F));;
+		yield return new WaitForSeconds(0.1F);
 		GameControl.reset = false;
 		easy_Lanes();
 	}
 	
 	
 	public void  place4Lanes ( object R1 ,   object R2 ,   object R3 ,   object R4 ,   object zValue  ){
-		Instantiate((UnityEngine.Object)R1, new Vector3(((UnityEngine.Component)r1).transform.localPosition.x, ((UnityEngine.Component)r1).transform.localPosition.y, System.Convert.ToSingle(zValue)), Quaternion.identity);
-		Instantiate((UnityEngine.Object)R2, new Vector3(((UnityEngine.Component)r2).transform.localPosition.x, ((UnityEngine.Component)r2).transform.localPosition.y, System.Convert.ToSingle(zValue)), Quaternion.identity);
-		Instantiate((UnityEngine.Object)R3, new Vector3(((UnityEngine.Component)r3).transform.localPosition.x, ((UnityEngine.Component)r3).transform.localPosition.y, System.Convert.ToSingle(zValue)), Quaternion.identity);
-		Instantiate((UnityEngine.Object)R4, new Vector3(((UnityEngine.Component)r4).transform.localPosition.x, ((UnityEngine.Component)r4).transform.localPosition.y, System.Convert.ToSingle(zValue)), Quaternion.identity);
-		Instantiate((UnityEngine.Object)this.ring, new Vector3(((UnityEngine.Component)ring1).transform.localPosition.x, ((UnityEngine.Component)ring1).transform.localPosition.y, this.prevRingZ), Quaternion.identity);
-		Instantiate((UnityEngine.Object)this.collider1, new Vector3(((UnityEngine.Component)collider_1).transform.localPosition.x, ((UnityEngine.Component)collider_1).transform.localPosition.y, this.prevRingZ), Quaternion.identity);	
+		Instantiate((UnityEngine.Object)R1, new Vector3(r1.localPosition.x, r1.localPosition.y, System.Convert.ToSingle(zValue)), Quaternion.identity);
+		Instantiate((UnityEngine.Object)R2, new Vector3(r2.localPosition.x, r2.localPosition.y, System.Convert.ToSingle(zValue)), Quaternion.identity);
+		Instantiate((UnityEngine.Object)R3, new Vector3(r3.localPosition.x, r3.localPosition.y, System.Convert.ToSingle(zValue)), Quaternion.identity);
+		Instantiate((UnityEngine.Object)R4, new Vector3(r4.localPosition.x, r4.localPosition.y, System.Convert.ToSingle(zValue)), Quaternion.identity);
+		Instantiate(this.ring, new Vector3(ring1.localPosition.x, ring1.localPosition.y, this.prevRingZ), Quaternion.identity);
+		Instantiate(this.collider1, new Vector3(collider_1.localPosition.x, collider_1.localPosition.y, this.prevRingZ), Quaternion.identity);	
 		if(shallPlace){
 			Vector3 emptyPosition = GameEmptyObject.localPosition;
-			emptyPosition.x = ((UnityEngine.Component)r1).transform.localPosition.x;
-			emptyPosition.y = ((UnityEngine.Component)r1).transform.localPosition.y;
+			emptyPosition.x = r1.localPosition.x;
+			emptyPosition.y = r1.localPosition.y;
 			emptyPosition.z = System.Convert.ToSingle(zValue);
 			GameEmptyObject.localPosition = emptyPosition;
 			isGameEmptyObjectTransformed = true;
@@ -103,42 +103,41 @@ public class RoadController : MonoBehaviour {
 
 	public int  checkRandomPlace ( object direction  ){
 
-		return ((int)UnityEngine.Random.Range(((int)3),((int)7)));
+		return UnityEngine.Random.Range(3, 7);
 		
 	}
 	
 	public int  SpeedupRandom (){
-		int value = 6;
-		return value;
+		return 6;
 	}
 	
 	
 	public void  easy_Lanes (){
-		Instantiate((UnityEngine.Object)collider1, new Vector3(((UnityEngine.Component)collider_1).transform.localPosition.x, ((UnityEngine.Component)collider_1).transform.localPosition.y, 0F), Quaternion.identity);
+		Instantiate(collider1, new Vector3(collider_1.localPosition.x, collider_1.localPosition.y, 0F), Quaternion.identity);
 		place4Lanes(ROAD1[3], ROAD1[3], ROAD1[3], ROAD1[3], zvalue);
 		
 		place4Lanes(ROAD1[3], ROAD1[3], ROAD1[3], ROAD1[3], zvalue);
 		place4Lanes(ROAD1[3], ROAD1[3], ROAD1[3], ROAD1[3], zvalue);
 		
-		int i = (int)1;
+		int i = 1;
 		int Xindex;
 		while(i <= easyLanes){
 			
-			Xindex = ((int)UnityEngine.Random.Range(((int)0),((int)4)));
-			if(Xindex == (int)0){
-				place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[3], ROAD1[3], zvalue);
+			Xindex = UnityEngine.Random.Range(0, 4);
+			if(Xindex == 0){
+				place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[3], ROAD1[3], zvalue);
 			}
 			else {
-				if(Xindex == (int)1){
-					place4Lanes(ROAD1[SpeedupRandom()], ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], zvalue);
+				if(Xindex == 1){
+					place4Lanes(ROAD1[SpeedupRandom()], ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], zvalue);
 				}
 				else {
-					if(Xindex == (int)2){
+					if(Xindex == 2){
 						place4Lanes(ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[3], ROAD1[SpeedupRandom()], zvalue);
 					}
 					else {
-						if(Xindex == (int)3){
-							place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[checkRandomPlace(1)], zvalue);
+						if(Xindex == 3){
+							place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[checkRandomPlace(1)], zvalue);
 						}
 					}
 				}
@@ -156,22 +155,22 @@ public class RoadController : MonoBehaviour {
 	public object  CHECKRANDOM ( object val1 ,   object val2  ){
 		if(object.Equals(val2, val1)){
 			if(object.Equals(val1, 0)){
-				val2 = UnityEngine.Random.Range(((int)3),((int)4));
+				val2 = UnityEngine.Random.Range(3, 4);
 				return val2;
 			}
 			else{
 				if(object.Equals(val1, 1)){
-					val2 = UnityEngine.Random.Range(((int)3),((int)4));
+					val2 = UnityEngine.Random.Range(3, 4);
 					return val2;
 				}
 				else{
 					if(object.Equals(val1, 2)){
-						val2 = UnityEngine.Random.Range(((int)3),((int)4));
+						val2 = UnityEngine.Random.Range(3, 4);
 						return val2;
 					}
 					else{
 						if(object.Equals(val1, 3)){
-							val2 = UnityEngine.Random.Range(((int)3),((int)4));
+							val2 = UnityEngine.Random.Range(3, 4);
 							return val2;
 						}
 					}
@@ -186,15 +185,15 @@ public class RoadController : MonoBehaviour {
 
 	public void  placemedium1 ( object val2 ,   object  index  ){
 		if(object.Equals(val2, 1)){
-			place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[3], ROAD1[checkRandomPlace(1)], zvalue);
+			place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[3], ROAD1[checkRandomPlace(1)], zvalue);
 		}
 		else{
 			if(object.Equals(val2, 2)){
-				place4Lanes(ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[3], zvalue);
+				place4Lanes(ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[3], zvalue);
 			}
 			else{
 				if(object.Equals(val2, 3)){
-					place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], zvalue);
+					place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], zvalue);
 				}
 			}
 		}
@@ -206,11 +205,11 @@ public class RoadController : MonoBehaviour {
 		}
 		else{
 			if(object.Equals(val2, 2)){
-				place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[3], ROAD1[checkRandomPlace(1)], zvalue);
+				place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[3], ROAD1[checkRandomPlace(1)], zvalue);
 			}
 			else{
 				if(object.Equals(val2, 3)){
-					place4Lanes(ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], zvalue);
+					place4Lanes(ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], zvalue);
 				}
 			}
 		}
@@ -218,15 +217,15 @@ public class RoadController : MonoBehaviour {
 
 	public void  placemedium3 ( object val2 ,   object  index  ){
 		if(object.Equals(val2, 0)){
-			place4Lanes(ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[checkRandomPlace(1)], zvalue);
+			place4Lanes(ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[checkRandomPlace(1)], zvalue);
 		}
 		else{
 			if(object.Equals(val2, 1)){
-				place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], zvalue);
+				place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], zvalue);
 			}
 			else{
 				if(object.Equals(val2, 3)){
-					place4Lanes(ROAD1[checkRandomPlace(2)], ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], zvalue);
+					place4Lanes(ROAD1[checkRandomPlace(2)], ROAD1[3], ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], zvalue);
 				}
 			}
 		}
@@ -238,11 +237,11 @@ public class RoadController : MonoBehaviour {
 		}
 		else{
 			if(object.Equals(val2, 1)){
-				place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[3], zvalue);
+				place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[3], zvalue);
 			}
 			else{
 				if(object.Equals(val2, 2)){
-					place4Lanes(ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[3], zvalue);
+					place4Lanes(ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[3], zvalue);
 				}
 			}
 		}
@@ -250,29 +249,29 @@ public class RoadController : MonoBehaviour {
 
 	public void  medium_Lanes (){
 		isGameEmptyObjectTransformed = false;	
-		int i = (int)1;
+		int i = 1;
 		int Xindex;
 		int val1;
 		while(i <= medLanes){
 			
-			Xindex = ((int)UnityEngine.Random.Range(((int)0),((int)4)));
-			val1 = ((int)UnityEngine.Random.Range(((int)0),((int)4)));
-			val1 = System.Convert.ToInt32(CHECKRANDOM(((int)Xindex), ((int)val1)));
+			Xindex = UnityEngine.Random.Range(0, 4);
+			val1 = UnityEngine.Random.Range(0, 4);
+			val1 = System.Convert.ToInt32(CHECKRANDOM(Xindex, val1));
 
-			if(Xindex == (int)0){
-				placemedium1(((int)val1), ((int)i));
+			if(Xindex == 0){
+				placemedium1(val1, i);
 			}
 			else {
-				if(Xindex == (int)1){
-						placemedium2(((int)val1), ((int)i));
+				if(Xindex == 1){
+						placemedium2(val1, i);
 							}
 				else {
-					if(Xindex == (int)2){
-						placemedium3(((int)val1), ((int)i));
+					if(Xindex == 2){
+						placemedium3(val1, i);
 					}
 					else {
-						if(Xindex == (int)3){
-							placemedium4(((int)val1), ((int)i));
+						if(Xindex == 3){
+							placemedium4(val1, i);
 						}
 					}
 				}
@@ -286,37 +285,37 @@ public class RoadController : MonoBehaviour {
 	}
 	
 	public int  checkforPrevLane ( object val1  ){
-		int val123;
+		int neighbourLane;
 		if(object.Equals(val1, 0)){
-			val123 = (int)1;
+			neighbourLane = 1;
 		}
 		else {
 			if(object.Equals(val1, 1)){
-				val1 = ((int)UnityEngine.Random.Range(((int)0),((int)2)));
+				val1 = UnityEngine.Random.Range(0, 2);
 				if(!object.Equals(val1, 0)){
-					val123 = (int)2;
+					neighbourLane = 2;
 				}
 				else{
-					val123 = (int)0;
+					neighbourLane = 0;
 				}
 			}
 			else {
 				if(object.Equals(val1, 2)){
-					val1 = ((int)UnityEngine.Random.Range(((int)0),((int)2)));
+					val1 = UnityEngine.Random.Range(0, 2);
 					if(!object.Equals(val1, 0)){
-						val123 = (int)3;
+						neighbourLane = 3;
 					}
 					else{
-						val123 = (int)1;
+						neighbourLane = 1;
 					}
 				}
 				else {
-					val123 = (int)2;
+					neighbourLane = 2;
 				}
 			}
 		}		
 		
-		return val123;
+		return neighbourLane;
 	}
 	
 	
@@ -324,9 +323,9 @@ public class RoadController : MonoBehaviour {
 		Debug.Log("difficult_Lanes");
 
 		isGameEmptyObjectTransformed = false;	
-		int i = (int)1;
+		int i = 1;
 		while(i <= diffLanes){
-			int Xindex = ((int)UnityEngine.Random.Range(((int)0),((int)4)));
+			int Xindex = UnityEngine.Random.Range(0, 4);
 			if(prevR4Place == -1){
 				prevR4Place = Xindex;
 			}
@@ -338,20 +337,20 @@ public class RoadController : MonoBehaviour {
 					prevR4Place = Xindex;
 				}
 			}
-			if(prevR4Place == (int)0){
-				place4Lanes(ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[checkRandomPlace(1)], zvalue);
+			if(prevR4Place == 0){
+				place4Lanes(ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[checkRandomPlace(1)], zvalue);
 			}
 			else {
-				if(prevR4Place == (int)1){
-					place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], zvalue);
+				if(prevR4Place == 1){
+					place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], zvalue);
 				}
 				else {
-					if(prevR4Place == (int)2){
-						place4Lanes(ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[3], ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], zvalue);
+					if(prevR4Place == 2){
+						place4Lanes(ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[3], ROAD1[UnityEngine.Random.Range(0, 4)], zvalue);
 					}
 					else {
-						if(prevR4Place == (int)3){
-							place4Lanes(ROAD1[UnityEngine.Random.Range(((int)0), ((int)4))], ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[3], zvalue);
+						if(prevR4Place == 3){
+							place4Lanes(ROAD1[UnityEngine.Random.Range(0, 4)], ROAD1[3], ROAD1[checkRandomPlace(1)], ROAD1[3], zvalue);
 						}
 					}
 				}
@@ -368,27 +367,27 @@ public class RoadController : MonoBehaviour {
 	{
 		
 		if(GameControl.score > 0 && GameControl.score < 100){
-			levelname = 1;
+			difficulty = 1;
 		}
 		else if(GameControl.score > 100 && GameControl.score < 300){
-			levelname = 2;
+			difficulty = 2;
 		}
 		else if(GameControl.score > 300){
-			levelname = 3;
+			difficulty = 3;
 		}
 		
 		if(isLevelCalled == true){
-			if(((UnityEngine.Component)GameEmptyObject).transform.position.z < cameraZ){
-				if(levelname == 1){
+			if(GameEmptyObject.position.z < cameraZ){
+				if(difficulty == 1){
 					isLevelCalled = false;
 					easy_Lanes();
 				}
-				else if(levelname == 2){
+				else if(difficulty == 2){
 					Debug.Log("med level is called 1");
 					isLevelCalled = false;
 					medium_Lanes();
 				}
-				else if(levelname == 3){
+				else if(difficulty == 3){
 					Debug.Log("difficult level is called 2");
 					isLevelCalled = false;
 					difficult_Lanes();
