@@ -61,7 +61,7 @@ public class GameControl : MonoBehaviour {
 
     public virtual void SetPlayerAlive(object value)
     {
-        playerAlive = (bool)((bool)(value));
+        playerAlive = (bool)value;
     }
 
     public virtual void Start()
@@ -198,8 +198,8 @@ public class GameControl : MonoBehaviour {
 
         PlayerPrefs.SetInt("numberOfGamePlayed", (PlayerPrefs.GetInt("numberOfGamePlayed") + 1));
 
-        StartCoroutine(((RoadController)(road.GetComponent(typeof(RoadController)))).reset_Road());
-        StartCoroutine(((player)(player_car.GetComponent(typeof(player)))).Reset_Player());
+        StartCoroutine(road.GetComponent<RoadController>().reset_Road());
+        StartCoroutine(player_car.GetComponent<player>().Reset_Player());
         
         playerAlive = true;
         reset = true;
@@ -236,7 +236,6 @@ public class GameControl : MonoBehaviour {
     public virtual void Update()
     {
        
-        var true1 = true;
         if (score < 0)
             score = 0;
 
@@ -252,48 +251,48 @@ public class GameControl : MonoBehaviour {
             if (((touch.phase) == TouchPhase.Began))
             {
 
-                if ((reset_Game.guiTexture.HitTest(touch.position) && ((bool)(reset_Game.enabled) == true1)))
+                if ((reset_Game.guiTexture.HitTest(touch.position) && reset_Game.enabled))
                 {
                     PlayAudioClip();
                     FlurryAndroid.logEvent("Pause", true);
                     enable_Pause();
                 }
 
-                if ((back_button.guiTexture.HitTest(touch.position) && ((bool)(back_button.enabled) == true1)))
+                if ((back_button.guiTexture.HitTest(touch.position) && back_button.enabled))
                 {
                     PlayAudioClip();
                     FlurryAndroid.endTimedEvent("Pause");
                     enable_back();
                 }
-                else if ((back_race.guiTexture.HitTest(touch.position) && ((bool)(back_race.enabled) == true1)))
+                else if ((back_race.guiTexture.HitTest(touch.position) && back_race.enabled))
                 {
                     PlayAudioClip();
                     Debug.Log("reset:>>>>");
                     StartCoroutine(disable_back());
                 }
-                else if ((back_quit.guiTexture.HitTest(touch.position) && ((bool)(back_quit.enabled) == true1)))
+                else if ((back_quit.guiTexture.HitTest(touch.position) && back_quit.enabled))
                 {
                     PlayAudioClip();
                     ExitToMainMenu();
                 }
 
-                if ((restart.guiTexture.HitTest(touch.position) && ((bool)(restart.enabled) == true1)))
+                if ((restart.guiTexture.HitTest(touch.position) && restart.enabled))
                 {
                     PlayAudioClip();
                     StartCoroutine(reset_Game1());
                 }
-                else if ((rock_on.guiTexture.HitTest(touch.position) && ((bool)(rock_on.enabled) == true1)))
+                else if ((rock_on.guiTexture.HitTest(touch.position) && rock_on.enabled))
                 {
                     PlayAudioClip();
                     disable_Pause();
                 }
 
-                if ((cs_playagain.guiTexture.HitTest(touch.position) && ((bool)(cs_playagain.enabled) == true1)))
+                if ((cs_playagain.guiTexture.HitTest(touch.position) && cs_playagain.enabled))
                 {
                     PlayAudioClip();
                     StartCoroutine(reset_Game1());
                 }
-                else if ((cs_quit.guiTexture.HitTest(touch.position) && ((bool)(cs_quit.enabled) == true1)))
+                else if ((cs_quit.guiTexture.HitTest(touch.position) && cs_quit.enabled))
                 {
                     PlayAudioClip();
                     ExitToMainMenu();
@@ -317,7 +316,7 @@ public class GameControl : MonoBehaviour {
 		}
 		if ((Input.GetKeyUp(KeyCode.K)))
 			StartCoroutine (reset_Game1());
-        if ((Input.GetKeyUp(KeyCode.Escape)) && playerAlive == true1&&!Global.showTutorial)
+        if ((Input.GetKeyUp(KeyCode.Escape)) && playerAlive && !Global.showTutorial)
         {
             if (!GamePause)
                 enable_back();
@@ -362,7 +361,7 @@ public class GameControl : MonoBehaviour {
     
 
       if(my_script.GET_SFX()==1)
-      ((AudioSource)(gameObject.GetComponent(typeof(AudioSource)))).audio.Play();
+      audio.Play();
     }
 
     public virtual void Main()

@@ -66,9 +66,9 @@ public class player : MonoBehaviour
         Vector3 startPosition = myTransform.transform.position;
         startPosition.x = lane2;
         myTransform.transform.position = startPosition;
-		reset_player_place.x = (float)myTransform.position.x;
-		reset_player_place.y = (float)myTransform.position.y;
-		reset_player_place.z = (float)myTransform.position.z;
+		reset_player_place.x = myTransform.position.x;
+		reset_player_place.y = myTransform.position.y;
+		reset_player_place.z = myTransform.position.z;
 		
 		myTransform.rigidbody.constraints = 
 					/***/RigidbodyConstraints.FreezePositionY | // player dont move Y
@@ -307,7 +307,6 @@ public class player : MonoBehaviour
 		
 		
 		moveDirection = transform.TransformDirection(moveDirection);
-		moveDirection *= 1f;
 		//write forward movement
 		
 		
@@ -322,7 +321,7 @@ public class player : MonoBehaviour
 	public virtual IEnumerator animate1()
 	{			
 		ShowIntestitialAd();
-		GameControl GameControlScript = (GameControl)GameController1.GetComponent(typeof(GameControl));
+		GameControl GameControlScript = GameController1.GetComponent<GameControl>();
 		GameControlScript.SetPlayerAlive(false);
 		
 		myTransform.rigidbody.constraints = RigidbodyConstraints.None;
@@ -350,7 +349,7 @@ public class player : MonoBehaviour
 	public virtual IEnumerator animate2()
 	{			
 		ShowIntestitialAd();
-		GameControl GameControlScript = (GameControl)GameController1.GetComponent(typeof(GameControl));
+		GameControl GameControlScript = GameController1.GetComponent<GameControl>();
 		GameControlScript.SetPlayerAlive(false);
 		
 		myTransform.rigidbody.constraints = RigidbodyConstraints.None;
@@ -378,7 +377,7 @@ public class player : MonoBehaviour
 	public virtual IEnumerator animate3() //turn
 	{			
 		ShowIntestitialAd();
-		GameControl GameControlScript = (GameControl)GameController1.GetComponent(typeof(GameControl));
+		GameControl GameControlScript = GameController1.GetComponent<GameControl>();
 		GameControlScript.SetPlayerAlive(false);
 		
 		myTransform.rigidbody.constraints = RigidbodyConstraints.None;
@@ -397,7 +396,6 @@ public class player : MonoBehaviour
 			yield return new WaitForSeconds(0.01f);
 			locrx = 200;
 		}
-		i = 0;
 		
 		myTransform.rigidbody.velocity = Vector3.zero;
 		GameControlScript.enable_cs();
@@ -436,7 +434,7 @@ public class player : MonoBehaviour
 		if (hit.gameObject.name == "COLLIDER")
         {
 			mainCamera.GetComponent<AudioSource>().audio.Pause();
-			GameControl GameControlScript = (GameControl)GameController1.GetComponent(typeof(GameControl));
+			GameControl GameControlScript = GameController1.GetComponent<GameControl>();
 			GameControlScript.disable_gameGUI();
         	StartCoroutine(animate1());
         	
@@ -449,7 +447,7 @@ public class player : MonoBehaviour
 		else if (hit.gameObject.name == "COLLIDER_S")
         {
 			mainCamera.GetComponent<AudioSource>().audio.Pause();
-			GameControl GameControlScript = (GameControl)GameController1.GetComponent(typeof(GameControl));
+			GameControl GameControlScript = GameController1.GetComponent<GameControl>();
 			GameControlScript.disable_gameGUI();
 			StartCoroutine(animate2());			
 			if (Settings.sfx == 1)
@@ -469,7 +467,7 @@ public class player : MonoBehaviour
 				audio.Play();
 			}	
 
-			GameControl GameControlScript = (GameControl)GameController1.GetComponent(typeof(GameControl));
+			GameControl GameControlScript = GameController1.GetComponent<GameControl>();
 			GameControlScript.disable_gameGUI();
 			StartCoroutine(animate3());
 						
@@ -491,7 +489,6 @@ public class player : MonoBehaviour
 	{
 		Vector3 originalScale = guiElement.transform.localScale;
 		Vector3 targetScale = (originalScale) + new Vector3 (scaleFactor, scaleFactor, scaleFactor);
-		float originalTime=time;
 		guiElement.transform.localScale = targetScale;
 		yield return new WaitForSeconds(time);
 		guiElement.transform.localScale = originalScale;
