@@ -4,7 +4,6 @@
  */
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class SM_animRandomizer : MonoBehaviour
@@ -23,8 +22,8 @@ public class SM_animRandomizer : MonoBehaviour
  public virtual void Start ()
  {
   // If animList is empty, the index is 0 and the lookup on the next line throws.
-  float animIndex = Mathf.Round(UnityEngine.Random.Range(0,Extensions.get_length(animList)));
-  actualAnim = animList[((int)(animIndex))];
+  int animIndex = UnityEngine.Random.Range(0,animList.Length);
+  actualAnim = animList[animIndex];
   animation.Play(actualAnim.name);
   animation[actualAnim.name].speed = UnityEngine.Random.Range(minSpeed,maxSpeed);
  }
