@@ -17,10 +17,10 @@ public class CAMERA : MonoBehaviour {
 	public float rotationDamping = 3.0f;
     Transform myTransform;
 
-    private object distance1;
-    private object height1;
-    private object heightDamping1;
-    private object rotationDamping1;
+    private float distance1;
+    private float height1;
+    private float heightDamping1;
+    private float rotationDamping1;
 
     public virtual void Awake()
     {
@@ -45,15 +45,15 @@ public class CAMERA : MonoBehaviour {
 
     public virtual void Reset_Camera()
     {
-        distance = (float)(((float)(distance1)));
-        height = (float)(((float)(height1)));
-        heightDamping = (float)(((float)(heightDamping1)));
-        rotationDamping = (float)(((float)(rotationDamping1)));
+        distance = distance1;
+        height = height1;
+        heightDamping = heightDamping1;
+        rotationDamping = rotationDamping1;
     }
 
     public virtual void LateUpdate()
 	{
-		if(!(bool) target)
+		if(!target)
 			return;
 		
 		// Calculate the current rotation angles

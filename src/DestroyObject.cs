@@ -19,20 +19,16 @@ public class DestroyObject : MonoBehaviour
     {
         // The result includes this object's own Transform, and skips inactive children.
         Component[] componentsInChildren = myTransform.GetComponentsInChildren(typeof(Transform));
-        int num = 0;
-        Component[] array = componentsInChildren;
-        for (int length = array.Length; num < length; num++)
-            Component.Destroy(array[num].gameObject);
+        foreach (Component child in componentsInChildren)
+            Component.Destroy(child.gameObject);
         Component.Destroy(gameObject);
     }
 
     public virtual void Update()
     {
-        bool flag = true;
-        bool reset = GameControl.reset;
         // Reset wins over distance; otherwise, with cameraZ 10, a local z of 7.9 is destroyed and
         // 8 stays.
-        if (reset == flag)
+        if (GameControl.reset)
             Destroytheobject();
         else if (myTransform.localPosition.z < RoadController.cameraZ - 2)
             Destroytheobject();

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 public class LoadLevelButton : MonoBehaviour {
 	public Texture2D selected_texture;
@@ -16,14 +15,13 @@ public class LoadLevelButton : MonoBehaviour {
 
 	public virtual void Update()
 	{
-        var true1 = true;
         if ((Input.touchCount == 1))
         {
 
             Touch touch = (Input.touches[0]);
            
             if (((touch.phase) == TouchPhase.Began))
-                if ((guiTexture.HitTest(touch.position) && ((bool)(guiTexture.enabled) == true1)))
+                if ((guiTexture.HitTest(touch.position) && guiTexture.enabled))
                 {
                     Debug.Log(("u touched " + gameObject.name));
                     Application.LoadLevel(levelname);

@@ -21,7 +21,7 @@ public class Settings : MonoBehaviour {
 			audio.Stop();
 		}
 		
-		RoadController.cameraZ = ((UnityEngine.Component)myTransform).transform.localPosition.z;
+		RoadController.cameraZ = myTransform.localPosition.z;
 	}
 	
 	void  Start (){
@@ -31,7 +31,7 @@ public class Settings : MonoBehaviour {
 	}
 
 	void Update(){
-		RoadController.cameraZ = ((UnityEngine.Component)myTransform).transform.localPosition.z;
+		RoadController.cameraZ = myTransform.localPosition.z;
 	}
 	
 	public void  SET_BG_MUSIC ( object value  ){
@@ -42,7 +42,7 @@ public class Settings : MonoBehaviour {
 	
 	public int  GET_BG_MUSIC (){
 		if(PlayerPrefs.GetInt("BG_MUSIC") == 0){
-			PlayerPrefs.SetInt("BG_MUSIC", (int)1);
+			PlayerPrefs.SetInt("BG_MUSIC", 1);
 		}
 		return PlayerPrefs.GetInt("BG_MUSIC");
 	}
@@ -55,7 +55,7 @@ public class Settings : MonoBehaviour {
 	
 	public int  GET_SFX (){
 		if(PlayerPrefs.GetInt("SFX") == 0){
-			PlayerPrefs.SetInt("SFX", (int)1);
+			PlayerPrefs.SetInt("SFX", 1);
 		}
 		return PlayerPrefs.GetInt("SFX");
 	}

@@ -12,31 +12,31 @@ public class Tutorial : MonoBehaviour {
 		
 	public void  Start (){
 		frame2.active = false;
-		tutorialId = (int)0;
-		delay = (int)0;
+		tutorialId = 0;
+		delay = 0;
 		if(Global.showTutorial){
 			frame1.active = true;
 			return;
 		}
 		frame1.active = false;
-		((UnityEngine.Component)((UnityEngine.Component)this).transform).active = false;
+		transform.active = false;
 	}
 	
 	public void  Update (){
 		if(!Global.showTutorial){
 			return;
 		}
-		if(Input.GetMouseButtonDown((int)0)){ PlayAudioClip();
+		if(Input.GetMouseButtonDown(0)){ PlayAudioClip();
 			tutorialId++;
 			changeTutorial();
-			delay = (int)3;
+			delay = 3;
 		}
-		if(delay > (int)0){
+		if(delay > 0){
 			delay -= Time.deltaTime;
 		}
-		if(((UnityEngine.Input.touches)).Length > 0){
-			if(delay < (int)0){
-				if(((UnityEngine.Input.touches)[(int)0].phase) == TouchPhase.Ended){
+		if(Input.touches.Length > 0){
+			if(delay < 0){
+				if(Input.touches[0].phase == TouchPhase.Ended){
 					tutorialId++;
 					changeTutorial();
 				}
@@ -46,12 +46,12 @@ public class Tutorial : MonoBehaviour {
 	
 	public void  changeTutorial (){
 		if(Global.showTutorial == true){
-			if(tutorialId == (int)1){
+			if(tutorialId == 1){
 				frame1.active = false;
 				frame2.active = true;
 				return;
 			}
-			if(tutorialId == (int)2){
+			if(tutorialId == 2){
 				frame2.active = false;
 				Global.showTutorial = false;
 			}
@@ -59,8 +59,8 @@ public class Tutorial : MonoBehaviour {
 	}
 	
 	public void  PlayAudioClip (){
-		if(my_script.GET_SFX() == (int)1){
-			((AudioSource)(gameControl.GetComponent(typeof(AudioSource)))).audio.Play();
+		if(my_script.GET_SFX() == 1){
+			gameControl.GetComponent<AudioSource>().Play();
 		}
 	}
 

@@ -80,7 +80,7 @@ public class screen_settings : MonoBehaviour
  {
   FlurryAndroid.onStartSession("YOUR_FLURRY_API_KEY",false,false);
   this.check_music_sfx();
-  my_script = (Settings)this.GetComponent(typeof(Settings));
+  my_script = GetComponent<Settings>();
   originalScale_menu_credit = menu_credit.transform.localScale;
   // Example: a resting scale of (1,1,1) gives a pressed scale of (1.02,1.02,1.02).
   targetScale_menu_credit = originalScale_menu_credit + new Vector3(0.02f,0.02f,0.02f);
