@@ -17,10 +17,10 @@ public class CAMERA : MonoBehaviour {
 	public float rotationDamping = 3.0f;
     Transform myTransform;
 
-    private float distance1;
-    private float height1;
-    private float heightDamping1;
-    private float rotationDamping1;
+    private float startDistance;
+    private float startHeight;
+    private float startHeightDamping;
+    private float startRotationDamping;
 
     public virtual void Awake()
     {
@@ -28,27 +28,27 @@ public class CAMERA : MonoBehaviour {
         myTransform = transform;
 
        
-        distance1 = distance;
-        height1 = height;
-        heightDamping1 = heightDamping;
-        rotationDamping1 = rotationDamping;
+        startDistance = distance;
+        startHeight = height;
+        startHeightDamping = heightDamping;
+        startRotationDamping = rotationDamping;
     }
 
     public virtual void Start()
     {
         myTransform = transform;
-        distance1 = distance;
-        height1 = height;
-        heightDamping1 = heightDamping;
-        rotationDamping1 = rotationDamping;
+        startDistance = distance;
+        startHeight = height;
+        startHeightDamping = heightDamping;
+        startRotationDamping = rotationDamping;
     }
 
     public virtual void Reset_Camera()
     {
-        distance = distance1;
-        height = height1;
-        heightDamping = heightDamping1;
-        rotationDamping = rotationDamping1;
+        distance = startDistance;
+        height = startHeight;
+        heightDamping = startHeightDamping;
+        rotationDamping = startRotationDamping;
     }
 
     public virtual void LateUpdate()
