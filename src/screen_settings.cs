@@ -97,13 +97,13 @@ public class screen_settings : MonoBehaviour
  }
 
  /// <summary>
- /// bool1 is unboxed with a cast, so it must hold a bool; any other value throws when the delay
+ /// active is unboxed with a cast, so it must hold a bool; any other value throws when the delay
  /// ends.
  /// </summary>
- public virtual IEnumerator Do_gameObject (GameObject gameObject1, object bool1, object anName)
+ public virtual IEnumerator Do_gameObject (GameObject screen, object active, object anName)
  {
   yield return new WaitForSeconds(0.5f);
-  gameObject1.SetActiveRecursively(((bool)bool1));
+  screen.SetActiveRecursively((bool)active);
  }
 
  public virtual void check_music_sfx ()
