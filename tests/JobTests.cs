@@ -1,4 +1,4 @@
-// One test a job of JOBS.md, run through the start's scenes and commands.
+// One test a job the game offers, run through the start's scenes and commands.
 using System;
 using System.IO;
 using System.Net.Sockets;
